@@ -85,6 +85,12 @@ namespace UnityEngine
             Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
             if (ca == null || cb == null || !ca.enabled || !cb.enabled || !a.activeInHierarchy || !b.activeInHierarchy
                 || ignored.Contains((ca, cb)) || ignored.Contains((cb, ca))) return;
+            if (cb.isTrigger && !ca.isTrigger)
+            {
+                // The trigger's own object hears of the entry first.
+                Touch(b, a);
+                return;
+            }
             List<MonoBehaviour> onA = a.components.OfType<MonoBehaviour>().ToList(), onB = b.components.OfType<MonoBehaviour>().ToList();
             bool trigger = ca.isTrigger || cb.isTrigger;
             foreach (MonoBehaviour behaviour in onA)

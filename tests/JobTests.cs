@@ -119,6 +119,7 @@ public class JobTests : Play
         Assert.Null(Find("PointsCanvas(Clone)"));
         Assert.Null(Find("poof(Clone)"));
         Assert.EndsWith("poisoned", Run("touch Player Poison"));
+        Assert.Contains("Points: POISIONED", screen);
         Assert.DoesNotContain("poisoned", Run("wait 10"));
     }
 
