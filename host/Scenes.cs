@@ -106,8 +106,9 @@ public static class Scenes
         Transform background = new GameObject("Background").transform;
         GameObject next = World.Prefab(Tile());
         next.GetComponent<BackgroundLayer>().nextTile = next;
-        Tile().transform.parent = background;
-        background.GetComponentsInChildren<BackgroundLayer>()[0].nextTile = next;
+        GameObject tile = Tile();
+        tile.transform.parent = background;
+        tile.GetComponent<BackgroundLayer>().nextTile = next;
     }
 
     // A tile of the scrolling world with its pickups, a person and a dog.

@@ -32,9 +32,8 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (GameObject go in copy.Hierarchy())
-                foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToList())
-                    if (go.activeInHierarchy) behaviour.Send("Awake");
+            foreach (GameObject go in copy.Hierarchy().Where(o => o.activeInHierarchy).ToList())
+                foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToList()) behaviour.Send("Awake");
             return copy;
         }
 

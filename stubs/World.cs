@@ -57,11 +57,10 @@ namespace UnityEngine
                 }
                 behaviour.Send("Update");
             }
-            foreach (var c in coroutines.ToList())
+            foreach (var c in coroutines.Where(c => c.owner.destroyed || c.frame <= frame && time >= c.at - 1e-6).ToList())
             {
                 coroutines.Remove(c);
-                if (!c.owner.destroyed && (c.frame > frame || time < c.at - 1e-6)) coroutines.Add(c);
-                else if (!c.owner.destroyed) Resume(c.owner, c.routine);
+                if (!c.owner.destroyed) Resume(c.owner, c.routine);
             }
             bool loaded = levelToLoad != null;
             if (loaded)
