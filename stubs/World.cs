@@ -102,7 +102,6 @@ namespace UnityEngine
         public static void Clear()
         {
             foreach (GameObject go in objects.ToList()) Remove(go);
-            objects.Clear();
             resources.Clear();
             scenes.Clear();
             destroys.Clear();
