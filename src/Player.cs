@@ -184,7 +184,7 @@ public class Player : MonoBehaviour
 	{
 		if (!IsDead)
 		{
-			if (isPoisoned && Time.time >= sweatStartTime + 10)
+			if ((isPoisoned || sweatObject != null) && Time.time >= sweatStartTime + 10)
 			{
 				isPoisoned = false;
 

@@ -52,6 +52,9 @@ public class RuleTests : Play
         Assert.DoesNotContain("POISIONED", screen);
         Assert.DoesNotContain("poisoned", screen);
         Assert.Equal(0, Game.Antidote);
+        Assert.NotNull(Find("PosionSweat"));
+        Run("wait 10");
+        Assert.Null(Find("PosionSweat"));
         Find("Player").GetComponent<Player>().PoisonPlayer();
         Rigidbody2D body = Find("Player").GetComponent<Rigidbody2D>();
         body.velocity = new Vector2();
