@@ -19,7 +19,7 @@ public class BackgroundLayer : MonoBehaviour
 		if (nextTile != null)
 		{
 			GameObject tile = Instantiate(nextTile, gameObject.transform.position, nextTile.transform.rotation) as GameObject;
-			tile.transform.parent = (gameObject.transform.parent as Transform).transform;
+			tile.transform.parent = gameObject.transform.parent;
 		}
 
 		Destroy(go);
