@@ -78,7 +78,6 @@ public class ExtrasManager : MonoBehaviour {
     /// </summary>
     public static void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
     {
-        GUIStyle backupStyle = style;
         style.normal.textColor = outColor;
         position.x--;
         GUI.Label(position, text, style);
@@ -92,7 +91,6 @@ public class ExtrasManager : MonoBehaviour {
         position.y--;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        style = backupStyle;
     }
 
 

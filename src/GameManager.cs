@@ -135,7 +135,6 @@ public class GameManager : MonoBehaviour {
     // Load Data
     public bool LoadData()
     {
-        bool retVal = true;
         // OpenOrCreate makes an empty file on first run; HighScore is read only when the file
         // holds data.
         FileStream fs = File.Open(Application.persistentDataPath + "/SavedGameData.dat", FileMode.OpenOrCreate);
@@ -148,7 +147,7 @@ public class GameManager : MonoBehaviour {
             }
         }
         fs.Close();
-        return retVal;
+        return true;
     }
 
     // Save Data
