@@ -25,7 +25,7 @@ public class Gobble : MonoBehaviour {
     public GobbleType gobbleType = GobbleType.Berry;
     public string GobbleValue ="10";
     // Use this for initialization
-    void start()
+    void Start()
     {
     }
 
