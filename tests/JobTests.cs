@@ -133,7 +133,7 @@ public class JobTests : Play
         float time = Game.timeLeft;
         Run("touch Poop(Clone) Enemy");
         Assert.Contains("Score: Score: 50", screen);
-        Assert.Equal(time + 5f - 0.02f, Game.timeLeft, 3);
+        Assert.Equal(time + 5f - Program.Step, Game.timeLeft, 3);
         Assert.Null(Find("Enemy"));
         Assert.NotNull(Find("poof(Clone)"));
     }

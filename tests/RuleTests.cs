@@ -59,7 +59,7 @@ public class RuleTests : Play
         Rigidbody2D body = Find("Player").GetComponent<Rigidbody2D>();
         body.velocity = new Vector2();
         Run("hold 1");
-        Assert.Equal(-9.81f + 49 * 0.02f * 300 * 0.02f, body.velocity.y, 2);
+        Assert.Equal(-9.81f + 49 * Program.Step * 300 * Program.Step, body.velocity.y, 2);
     }
 
     [Fact]
